@@ -1,0 +1,57 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Shapes;
+using ProxyRenderTransform;
+
+namespace Example
+{
+    /// <summary>
+    /// Plays the Silverlight plug-in's part for this repository's code, on the stand-in for the
+    /// Silverlight runtime: each command runs one part and prints what it shows.
+    /// </summary>
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            string[] rest = args.Skip(1).ToArray();
+            switch (args.FirstOrDefault())
+            {
+                case "ProxyRD":
+                    ProxyRDCommand(rest);
+                    return 0;
+                default:
+                    Console.Error.WriteLine("usage: example ProxyRD [SetNAME=VALUE ...]");
+                    return 2;
+            }
+        }
+
+        #region ProxyRD
+
+        static void ProxyRDCommand(string[] sets)
+        {
+            Rectangle element = new Rectangle();
+            foreach (string set in sets)
+            {
+                string[] nameValue = set.Split('=');
+                MethodInfo method = typeof(ProxyRD).GetMethod(nameValue[0], new[] { typeof(FrameworkElement), typeof(double) });
+                if (method == null)
+                {
+                    Console.WriteLine(nameValue[0] + " is not a Set method of ProxyRD");
+                    continue;
+                }
+                method.Invoke(null, new object[] { element, double.Parse(nameValue[1]) });
+            }
+            foreach (MethodInfo get in typeof(ProxyRD).GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .Where(m => m.Name.StartsWith("Get") && !m.Name.EndsWith("Node")))
+            {
+                Console.WriteLine(get.Name.Substring(3) + "=" + get.Invoke(null, new object[] { element }));
+            }
+        }
+
+        #endregion
+    }
+}

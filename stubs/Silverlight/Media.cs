@@ -1,0 +1,118 @@
+// Stands in for the Silverlight runtime, which can't be had here: the types of System.Windows.Media
+// and System.Windows.Media.Imaging that this repository's code calls, and no others.
+using System.Collections.Generic;
+
+namespace System.Windows.Media
+{
+    public class Transform : DependencyObject
+    {
+    }
+
+    public sealed class TransformGroup : Transform
+    {
+        public List<Transform> Children { get; } = new List<Transform>();
+    }
+
+    public sealed class ScaleTransform : Transform
+    {
+        public static readonly DependencyProperty ScaleXProperty = new DependencyProperty(1.0);
+        public static readonly DependencyProperty ScaleYProperty = new DependencyProperty(1.0);
+    }
+
+    public sealed class SkewTransform : Transform
+    {
+        public static readonly DependencyProperty AngleXProperty = new DependencyProperty(0.0);
+        public static readonly DependencyProperty AngleYProperty = new DependencyProperty(0.0);
+    }
+
+    public sealed class RotateTransform : Transform
+    {
+        public static readonly DependencyProperty AngleProperty = new DependencyProperty(0.0);
+    }
+
+    public sealed class TranslateTransform : Transform
+    {
+        public static readonly DependencyProperty XProperty = new DependencyProperty(0.0);
+        public static readonly DependencyProperty YProperty = new DependencyProperty(0.0);
+    }
+
+    public class Projection
+    {
+    }
+
+    public sealed class PlaneProjection : Projection
+    {
+        public double RotationX { get; set; }
+        public double RotationY { get; set; }
+        public double RotationZ { get; set; }
+        public double LocalOffsetX { get; set; }
+        public double LocalOffsetY { get; set; }
+        public double LocalOffsetZ { get; set; }
+        public double GlobalOffsetX { get; set; }
+        public double GlobalOffsetY { get; set; }
+        public double GlobalOffsetZ { get; set; }
+        public double CenterOfRotationX { get; set; } = 0.5;
+        public double CenterOfRotationY { get; set; } = 0.5;
+        public double CenterOfRotationZ { get; set; }
+    }
+
+    public struct Color
+    {
+        public byte A, R, G, B;
+
+        public static Color FromArgb(byte a, byte r, byte g, byte b)
+        {
+            return new Color { A = a, R = r, G = g, B = b };
+        }
+    }
+
+    public static class Colors
+    {
+        public static Color Red { get { return Color.FromArgb(255, 255, 0, 0); } }
+    }
+
+    public class Brush
+    {
+    }
+
+    public sealed class SolidColorBrush : Brush
+    {
+        public SolidColorBrush(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; set; }
+    }
+
+    public sealed class GradientStop
+    {
+        public Color Color { get; set; }
+        public double Offset { get; set; }
+    }
+
+    public sealed class LinearGradientBrush : Brush
+    {
+        public Point StartPoint { get; set; }
+        public Point EndPoint { get; set; }
+        public List<GradientStop> GradientStops { get; } = new List<GradientStop>();
+    }
+}
+
+namespace System.Windows.Media.Imaging
+{
+    public sealed class WriteableBitmap
+    {
+        public WriteableBitmap(UIElement element, Transform transform)
+        {
+            FrameworkElement frameworkElement = (FrameworkElement)element;
+            PixelWidth = (int)frameworkElement.Width;
+            PixelHeight = (int)frameworkElement.Height;
+            Pixels = new int[PixelWidth * PixelHeight];
+        }
+
+        public int[] Pixels { get; }
+        public int PixelWidth { get; }
+        public int PixelHeight { get; }
+    }
+}
