@@ -3,8 +3,12 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
+using pleinEcran;
 using ProxyRenderTransform;
+using Silverlight;
 
 namespace Example
 {
@@ -23,8 +27,11 @@ namespace Example
                 case "ProxyRD":
                     ProxyRDCommand(rest);
                     return 0;
+                case "pleinEcran":
+                    PleinEcranCommand(rest);
+                    return 0;
                 default:
-                    Console.Error.WriteLine("usage: example ProxyRD [SetNAME=VALUE ...]");
+                    Console.Error.WriteLine("usage: example ProxyRD [SetNAME=VALUE ...] | pleinEcran [BUTTON ...]");
                     return 2;
             }
         }
@@ -49,6 +56,31 @@ namespace Example
                 .Where(m => m.Name.StartsWith("Get") && !m.Name.EndsWith("Node")))
             {
                 Console.WriteLine(get.Name.Substring(3) + "=" + get.Invoke(null, new object[] { element }));
+            }
+        }
+
+        #endregion
+
+        #region pleinEcran
+
+        static void PleinEcranCommand(string[] buttons)
+        {
+            Plugin.Start(new App());
+            MainControl page = (MainControl)Application.Current.RootVisual;
+            Button contact = (Button)page.FindName("ContactBtn");
+            BitmapImage picture = (BitmapImage)((Image)contact.Content).Source;
+            Console.WriteLine("ContactBtn shows " + picture.UriSource + ", " + picture.PixelWidth + "x" + picture.PixelHeight + " pixels");
+            Console.WriteLine("PleinEcranBT cursor: " + ((Button)page.FindName("PleinEcranBT")).Cursor);
+            Console.WriteLine("full screen: " + Application.Current.Host.Content.IsFullScreen);
+            foreach (string name in buttons)
+            {
+                if (!(page.FindName(name) is Button button))
+                {
+                    Console.WriteLine("the page has no button " + name);
+                    continue;
+                }
+                Plugin.Click(button);
+                Console.WriteLine("click on " + name + ", full screen: " + Application.Current.Host.Content.IsFullScreen);
             }
         }
 

@@ -19,9 +19,55 @@ namespace System.Windows.Controls
         }
     }
 
+    public class UserControl : Control
+    {
+        public UIElement Content { get; set; }
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get { return new[] { Content }; }
+        }
+    }
+
     public class Panel : FrameworkElement
     {
         public List<UIElement> Children { get; } = new List<UIElement>();
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get { return Children; }
+        }
+    }
+
+    public class Grid : Panel
+    {
+    }
+
+    public class TextBlock : FrameworkElement
+    {
+    }
+
+    public class Button : Control
+    {
+        public event RoutedEventHandler Click;
+
+        public object Content { get; set; }
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get { return new[] { Content as UIElement }; }
+        }
+
+        internal void RaiseClick()
+        {
+            Click?.Invoke(this, new RoutedEventArgs());
+        }
+    }
+
+    public class Image : FrameworkElement
+    {
+        public Stretch Stretch { get; set; }
+        public ImageSource Source { get; set; }
     }
 
     public class Canvas : Panel

@@ -1,6 +1,8 @@
 // Stands in for the Silverlight runtime, which can't be had here: the types of System.Windows.Media
 // and System.Windows.Media.Imaging that this repository's code calls, and no others.
 using System.Collections.Generic;
+using System.IO;
+using StbImageSharp;
 
 namespace System.Windows.Media
 {
@@ -71,6 +73,12 @@ namespace System.Windows.Media
         public static Color Red { get { return Color.FromArgb(255, 255, 0, 0); } }
     }
 
+    public enum Stretch { None, Fill, Uniform, UniformToFill }
+
+    public class ImageSource
+    {
+    }
+
     public class Brush
     {
     }
@@ -101,7 +109,34 @@ namespace System.Windows.Media
 
 namespace System.Windows.Media.Imaging
 {
-    public sealed class WriteableBitmap
+    public class BitmapSource : ImageSource
+    {
+        public int PixelWidth { get; protected set; }
+        public int PixelHeight { get; protected set; }
+    }
+
+    public sealed class BitmapImage : BitmapSource
+    {
+        // Decodes the picture's size from the file that the relative Uri names in the application's folder.
+        public BitmapImage(Uri uriSource)
+        {
+            UriSource = uriSource;
+            string file = Path.Combine(AppContext.BaseDirectory, uriSource.OriginalString);
+            if (File.Exists(file))
+            {
+                using (FileStream stream = File.OpenRead(file))
+                {
+                    ImageInfo info = ImageInfo.FromStream(stream).Value;
+                    PixelWidth = info.Width;
+                    PixelHeight = info.Height;
+                }
+            }
+        }
+
+        public Uri UriSource { get; }
+    }
+
+    public sealed class WriteableBitmap : BitmapSource
     {
         public WriteableBitmap(UIElement element, Transform transform)
         {
@@ -112,7 +147,5 @@ namespace System.Windows.Media.Imaging
         }
 
         public int[] Pixels { get; }
-        public int PixelWidth { get; }
-        public int PixelHeight { get; }
     }
 }
