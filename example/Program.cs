@@ -4,11 +4,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using pleinEcran;
 using ProxyRenderTransform;
 using Silverlight;
+using TweenedControls;
 
 namespace Example
 {
@@ -30,8 +33,11 @@ namespace Example
                 case "pleinEcran":
                     PleinEcranCommand(rest);
                     return 0;
+                case "ColorPicker":
+                    ColorPickerCommand(rest);
+                    return 0;
                 default:
-                    Console.Error.WriteLine("usage: example ProxyRD [SetNAME=VALUE ...] | pleinEcran [BUTTON ...]");
+                    Console.Error.WriteLine("usage: example ProxyRD [SetNAME=VALUE ...] | pleinEcran [BUTTON ...] | ColorPicker [THUMB=DX,DY ...]");
                     return 2;
             }
         }
@@ -81,6 +87,28 @@ namespace Example
                 }
                 Plugin.Click(button);
                 Console.WriteLine("click on " + name + ", full screen: " + Application.Current.Host.Content.IsFullScreen);
+            }
+        }
+
+        #endregion
+
+        #region ColorPicker
+
+        static void ColorPickerCommand(string[] drags)
+        {
+            ColorPicker picker = new ColorPicker();
+            Plugin.Show(picker);
+            Shape hueFill = ((Panel)picker.FindName("ColorPickerPanel")).Children.OfType<Shape>().First();
+            foreach (string drag in drags)
+            {
+                string[] nameChange = drag.Split('=', ',');
+                if (!(picker.FindName(nameChange[0]) is Thumb thumb))
+                {
+                    Console.WriteLine("the control has no thumb " + nameChange[0]);
+                    continue;
+                }
+                Plugin.Drag(thumb, double.Parse(nameChange[1]), double.Parse(nameChange[2]));
+                Console.WriteLine(nameChange[0] + " at " + thumb.GetX() + "," + thumb.GetY() + ", hue fill " + ((SolidColorBrush)hueFill.Fill).Color);
             }
         }
 

@@ -1,13 +1,36 @@
 // Stands in for the Silverlight runtime, which can't be had here: the types of System.Windows.Controls,
 // System.Windows.Controls.Primitives and System.Windows.Shapes that this repository's code calls, and no others.
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media;
+using System.Xml.Linq;
 
 namespace System.Windows.Controls
 {
     public class Control : FrameworkElement
     {
+        UIElement templateChild;
+
         protected object DefaultStyleKey { get; set; }
+
+        // Builds the ControlTemplate of the Style that themes/generic.xaml, in the assembly of the
+        // DefaultStyleKey's type, holds for that type.
+        public bool ApplyTemplate()
+        {
+            Type type = DefaultStyleKey as Type;
+            if (templateChild != null || type == null)
+            {
+                return false;
+            }
+            XElement style = Xaml.Read(type.Assembly, "themes/generic.xaml").Elements().First(s =>
+            {
+                string[] target = ((string)s.Attribute("TargetType")).Split(':');
+                return Xaml.TypeOf(s.GetNamespaceOfPrefix(target[0]) + target[1], type.Assembly) == type;
+            });
+            templateChild = Xaml.Create(style.Descendants().First(d => d.Name.LocalName == "ControlTemplate").Elements().First(), this, type.Assembly);
+            OnApplyTemplate();
+            return true;
+        }
 
         public virtual void OnApplyTemplate()
         {
@@ -15,7 +38,12 @@ namespace System.Windows.Controls
 
         protected DependencyObject GetTemplateChild(string childName)
         {
-            return null;
+            return (templateChild as FrameworkElement)?.FindName(childName) as DependencyObject;
+        }
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get { return new[] { templateChild }; }
         }
     }
 
@@ -100,6 +128,11 @@ namespace System.Windows.Controls.Primitives
     public sealed class Thumb : Control
     {
         public event DragDeltaEventHandler DragDelta;
+
+        internal void RaiseDragDelta(DragDeltaEventArgs e)
+        {
+            DragDelta?.Invoke(this, e);
+        }
     }
 }
 

@@ -2,6 +2,9 @@
 // and System.Windows.Media.Imaging that this repository's code calls, and no others.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Shapes;
 using StbImageSharp;
 
 namespace System.Windows.Media
@@ -66,6 +69,11 @@ namespace System.Windows.Media
         {
             return new Color { A = a, R = r, G = g, B = b };
         }
+
+        public override string ToString()
+        {
+            return "#" + A.ToString("X2") + R.ToString("X2") + G.ToString("X2") + B.ToString("X2");
+        }
     }
 
     public static class Colors
@@ -79,8 +87,10 @@ namespace System.Windows.Media
     {
     }
 
-    public class Brush
+    public abstract class Brush
     {
+        // The colour that the brush paints at a point relative to the area it fills.
+        internal abstract Color ColorAt(Point point);
     }
 
     public sealed class SolidColorBrush : Brush
@@ -91,6 +101,11 @@ namespace System.Windows.Media
         }
 
         public Color Color { get; set; }
+
+        internal override Color ColorAt(Point point)
+        {
+            return Color;
+        }
     }
 
     public sealed class GradientStop
@@ -104,6 +119,23 @@ namespace System.Windows.Media
         public Point StartPoint { get; set; }
         public Point EndPoint { get; set; }
         public List<GradientStop> GradientStops { get; } = new List<GradientStop>();
+
+        // The point's offset along StartPoint to EndPoint, its colour mixed from the stops around it.
+        internal override Color ColorAt(Point point)
+        {
+            double dx = EndPoint.X - StartPoint.X, dy = EndPoint.Y - StartPoint.Y;
+            double offset = ((point.X - StartPoint.X) * dx + (point.Y - StartPoint.Y) * dy) / (dx * dx + dy * dy);
+            GradientStop before = GradientStops.LastOrDefault(s => s.Offset <= offset) ?? GradientStops.First();
+            GradientStop after = GradientStops.FirstOrDefault(s => s.Offset >= offset) ?? GradientStops.Last();
+            double part = after.Offset > before.Offset ? (offset - before.Offset) / (after.Offset - before.Offset) : 0;
+            return Color.FromArgb(Mix(before.Color.A, after.Color.A, part), Mix(before.Color.R, after.Color.R, part),
+                Mix(before.Color.G, after.Color.G, part), Mix(before.Color.B, after.Color.B, part));
+        }
+
+        static byte Mix(byte from, byte to, double part)
+        {
+            return (byte)Math.Round(from + (to - from) * part);
+        }
     }
 }
 
@@ -138,12 +170,34 @@ namespace System.Windows.Media.Imaging
 
     public sealed class WriteableBitmap : BitmapSource
     {
+        // Draws a panel's shapes, in Canvas.ZIndex order then child order, each filling the panel
+        // with its Fill and laid over those below it by its alpha. Other children aren't drawn.
         public WriteableBitmap(UIElement element, Transform transform)
         {
             FrameworkElement frameworkElement = (FrameworkElement)element;
             PixelWidth = (int)frameworkElement.Width;
             PixelHeight = (int)frameworkElement.Height;
             Pixels = new int[PixelWidth * PixelHeight];
+            Shape[] shapes = ((element as Panel)?.Children.OfType<Shape>() ?? new Shape[0])
+                .OrderBy(s => (int)s.GetValue(Canvas.ZIndexProperty)).ToArray();
+            for (int y = 0; y < PixelHeight; y++)
+            {
+                for (int x = 0; x < PixelWidth; x++)
+                {
+                    Point point = new Point((x + 0.5) / PixelWidth, (y + 0.5) / PixelHeight);
+                    double a = 0, r = 0, g = 0, b = 0;
+                    foreach (Shape shape in shapes)
+                    {
+                        Color color = shape.Fill.ColorAt(point);
+                        double alpha = color.A / 255.0;
+                        a = color.A + a * (1 - alpha);
+                        r = color.R * alpha + r * (1 - alpha);
+                        g = color.G * alpha + g * (1 - alpha);
+                        b = color.B * alpha + b * (1 - alpha);
+                    }
+                    Pixels[y * PixelWidth + x] = unchecked((int)((uint)Math.Round(a) << 24 | (uint)Math.Round(r) << 16 | (uint)Math.Round(g) << 8 | (uint)Math.Round(b)));
+                }
+            }
         }
 
         public int[] Pixels { get; }

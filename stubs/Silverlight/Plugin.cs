@@ -3,6 +3,7 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace Silverlight
 {
@@ -15,8 +16,13 @@ namespace Silverlight
             Show(application.RootVisual);
         }
 
+        // Applies the templates down the element's tree, those of controls inside templates too, then raises Loaded.
         public static void Show(UIElement element)
         {
+            foreach (UIElement shown in element.Descendants())
+            {
+                (shown as Control)?.ApplyTemplate();
+            }
             foreach (FrameworkElement shown in element.Descendants().OfType<FrameworkElement>().ToList())
             {
                 shown.RaiseLoaded();
@@ -26,6 +32,11 @@ namespace Silverlight
         public static void Click(Button button)
         {
             button.RaiseClick();
+        }
+
+        public static void Drag(Thumb thumb, double horizontalChange, double verticalChange)
+        {
+            thumb.RaiseDragDelta(new DragDeltaEventArgs(horizontalChange, verticalChange));
         }
     }
 }
