@@ -1,5 +1,5 @@
-// Stands in for the Silverlight runtime, which can't be had here: the types of System.Windows that
-// this repository's code calls, and no others.
+// Stands in for the Silverlight runtime, which can't be had here: the types of System.Windows,
+// System.Windows.Interop and System.Windows.Input that this repository's code calls, and no others.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
