@@ -36,6 +36,14 @@ namespace Tests
             Assert.Same(own, keeper.RenderTransform);
             Assert.Equal(new Point(0, 0), keeper.RenderTransformOrigin);
             Assert.Equal(15.0, own.Children[1].GetValue(SkewTransform.AngleYProperty));
+
+            TransformGroup shortGroup = new TransformGroup();
+            shortGroup.Children.AddRange(new Transform[] { new ScaleTransform(), new SkewTransform() });
+            Rectangle rebuilt = new Rectangle { RenderTransform = shortGroup };
+            rebuilt.SetX(5);
+            Assert.Equal(2, shortGroup.Children.Count);
+            Assert.Equal(4, Assert.IsType<TransformGroup>(rebuilt.RenderTransform).Children.Count);
+            Assert.Equal(5.0, rebuilt.GetX());
         }
 
         [Fact]

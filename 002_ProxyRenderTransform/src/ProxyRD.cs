@@ -41,8 +41,8 @@ namespace ProxyRenderTransform
 
         /// <summary>
         /// Runs on every get and set. Reuses an existing TransformGroup when the element already
-        /// has one, otherwise builds the four-child group and makes it the element's
-        /// RenderTransform.
+        /// has one in that layout, otherwise builds the four-child group and makes it the
+        /// element's RenderTransform.
         /// </summary>
         private static void initialize(FrameworkElement E)
         {
@@ -59,22 +59,29 @@ namespace ProxyRenderTransform
                 // accessor call.
                 if (!MyTransformDic.ContainsKey(E))
                 {
+                    // An existing group is kept only when it follows the 0 to 3 layout. A group
+                    // with fewer children, or a child of another type, throws on these reads
+                    // before any dictionary holds this element, and falls into the catch branch.
+                    ScaleTransform scale = (ScaleTransform)group.Children[0];
+                    SkewTransform skew = (SkewTransform)group.Children[1];
+                    RotateTransform rotate = (RotateTransform)group.Children[2];
+                    TranslateTransform translate = (TranslateTransform)group.Children[3];
                     MyTransformDic.Add(E, group);
-                    // An existing group is assumed to follow the 0 to 3 layout. A group with fewer
-                    // children throws here and falls into the catch branch after some dictionaries
-                    // may already hold this element. A child of another type is stored as null,
-                    // and the later accessor then fails on that null.
-                    MyScaleDic.Add(E, group.Children[0] as ScaleTransform);
-                    MySkewDic.Add(E, group.Children[1] as SkewTransform);
-                    MyRotateDic.Add(E, group.Children[2] as RotateTransform);
-                    MyTranslateDic.Add(E, group.Children[3] as TranslateTransform);
+                    MyScaleDic.Add(E, scale);
+                    MySkewDic.Add(E, skew);
+                    MyRotateDic.Add(E, rotate);
+                    MyTranslateDic.Add(E, translate);
                 }
             }
             catch (Exception)
             {
+                // A group of the element's own that doesn't follow the layout is left untouched;
+                // the element gets a new group in its place.
+                group = new TransformGroup();
+
                 // Centers scale, skew and rotation on the element's middle. This is only set when
-                // this class builds the group, so an element that arrived with its own group keeps
-                // its origin.
+                // this class builds the group, so an element that arrived with its own group in the
+                // layout keeps its origin.
                 E.RenderTransformOrigin = new Point(0.5, 0.5);
 
                 // Dictionary.Add throws on a duplicate key, so this branch succeeds only for an
