@@ -91,7 +91,7 @@ public class ColorChooser : Control
 
     void ColorSelectorThumb_DragDelta(object sender, DragDeltaEventArgs e)
     {
-        if (colorBitmap == null)
+        if (colorBitmap == null || colorBitmap.PixelWidth != (int)colorPickerPanel.ActualWidth || colorBitmap.PixelHeight != (int)colorPickerPanel.ActualHeight)
         {
             colorBitmap = new WriteableBitmap(colorPickerPanel, null);
             colorBitmap.Pixels[0] = unchecked((int)0xFFFFFFFF);
@@ -142,7 +142,7 @@ public class ColorChooser : Control
 
     void HueSelectorThumb_DragDelta(object sender, DragDeltaEventArgs e)
     {
-        if (hueBitmap == null)
+        if (hueBitmap == null || hueBitmap.PixelWidth != (int)huePickerPanel.ActualWidth)
         {
             hueBitmap = new WriteableBitmap(huePickerPanel, null);
             hueBitmap.Pixels[0] = unchecked((int)0xFFFF0000);

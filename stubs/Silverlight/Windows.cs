@@ -67,6 +67,9 @@ namespace System.Windows
         public string Name { get; set; }
         public double Width { get; set; }
         public double Height { get; set; }
+        // No layout runs here: the rendered size is the size set.
+        public double ActualWidth { get { return Width; } }
+        public double ActualHeight { get { return Height; } }
         public HorizontalAlignment HorizontalAlignment { get; set; }
         public VerticalAlignment VerticalAlignment { get; set; }
 
