@@ -175,8 +175,8 @@ namespace System.Windows.Media.Imaging
         public WriteableBitmap(UIElement element, Transform transform)
         {
             FrameworkElement frameworkElement = (FrameworkElement)element;
-            PixelWidth = (int)frameworkElement.Width;
-            PixelHeight = (int)frameworkElement.Height;
+            PixelWidth = (int)frameworkElement.ActualWidth;
+            PixelHeight = (int)frameworkElement.ActualHeight;
             Pixels = new int[PixelWidth * PixelHeight];
             Shape[] shapes = ((element as Panel)?.Children.OfType<Shape>() ?? new Shape[0])
                 .OrderBy(s => (int)s.GetValue(Canvas.ZIndexProperty)).ToArray();
