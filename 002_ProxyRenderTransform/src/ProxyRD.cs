@@ -46,7 +46,7 @@ namespace ProxyRenderTransform
         /// </summary>
         private static void initialize(FrameworkElement E)
         {
-            TransformGroup group = new TransformGroup();
+            TransformGroup group;
             try
             {
                 // This line exists to throw: a null or non-group RenderTransform makes the cast
@@ -94,16 +94,16 @@ namespace ProxyRenderTransform
 
                 // The Add order fixes the child indices that the PropertyPath constants above
                 // refer to.
-                group.Children.Add(MyScaleDic[E] as Transform);
-                group.Children.Add(MySkewDic[E] as Transform);
-                group.Children.Add(MyRotateDic[E] as Transform);
-                group.Children.Add(MyTranslateDic[E] as Transform);
+                group.Children.Add(MyScaleDic[E]);
+                group.Children.Add(MySkewDic[E]);
+                group.Children.Add(MyRotateDic[E]);
+                group.Children.Add(MyTranslateDic[E]);
 
                 MyTransformDic.Add(E, group);
 
                 // Assigned only after the group is complete, so the element never shows a partly
                 // built transform.
-                E.RenderTransform = MyTransformDic[E] as Transform;
+                E.RenderTransform = MyTransformDic[E];
             }
         }
 
