@@ -105,8 +105,8 @@ public class ColorChooser : Control
         oriY = Math.Max(0, oriY);
         oriY = Math.Min(colorBitmap.PixelHeight - 1, oriY);
 
-        ProxyRD.SetX(colorSelectorThumb, (double)oriX);
-        ProxyRD.SetY(colorSelectorThumb, (double)oriY);
+        ProxyRD.SetX(colorSelectorThumb, oriX);
+        ProxyRD.SetY(colorSelectorThumb, oriY);
 
         RefreshColorPreview(false);
     }
@@ -152,11 +152,9 @@ public class ColorChooser : Control
         oriHueX = Math.Max(0, oriHueX);
         oriHueX = Math.Min(hueBitmap.PixelWidth - 1, oriHueX);
 
-        ProxyRD.SetX(hueSelectorThumb, (double)oriHueX);
+        ProxyRD.SetX(hueSelectorThumb, oriHueX);
 
-        int pos = oriHueX;
-
-        string vc = Convert.ToString((int)hueBitmap.Pixels[pos], 16).ToUpper();
+        string vc = Convert.ToString(hueBitmap.Pixels[oriHueX], 16).ToUpper();
         byte r = Convert.ToByte(vc.Substring(2, 2), 16);
         byte g = Convert.ToByte(vc.Substring(4, 2), 16);
         byte b = Convert.ToByte(vc.Substring(6, 2), 16);
@@ -178,7 +176,7 @@ public class ColorChooser : Control
         }
 
         int pos = oriY * colorBitmap.PixelWidth + oriX;
-        string vc = Convert.ToString((int)colorBitmap.Pixels[pos], 16).ToUpper();
+        string vc = Convert.ToString(colorBitmap.Pixels[pos], 16).ToUpper();
     }
 
     WriteableBitmap hueBitmap;
